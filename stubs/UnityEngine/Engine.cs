@@ -37,12 +37,14 @@ namespace UnityEngine
 			foreach (MonoBehaviour script in scripts)
 				if (script.live && script.started)
 					Send(script, "Update");
+			// A resumed coroutine goes to the back, so the ones due together resume in the order they yielded.
 			foreach (Routine routine in routines.ToList())
 			{
-				if (!routine.owner.gameObject.activeInHierarchy)
-					routines.Remove(routine);
-				else if (Time.frameCount > routine.frame && Time.time >= routine.until && !Step(routine))
-					routines.Remove(routine);
+				if (routine.owner.gameObject.activeInHierarchy && (Time.frameCount == routine.frame || Time.time < routine.until))
+					continue;
+				routines.Remove(routine);
+				if (routine.owner.gameObject.activeInHierarchy && Step(routine))
+					routines.Add(routine);
 			}
 			Input.EndFrame();
 		}
