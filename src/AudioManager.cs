@@ -36,19 +36,24 @@ public class AudioManager : MonoBehaviour
             volume = 1 - PlayerPrefs.GetInt("Mute");
         }
 
-       
+        foreach (AudioClip clip in audioClips)
+        {
+            audioClipDictionary[clip.name] = clip;
+        }
 
         PlayBGM(bgmName);
     }
 
     public void Play(string clipName)
     {
+        audioSources[0].clip = audioClipDictionary[clipName];
         audioSources[0].volume = audioSources[0].volume * volume;
         audioSources[0].Play();
     }
 
     public void PlayBGM(string clipName)
     {
+        audioSources[1].clip = audioClipDictionary[clipName];
         audioSources[1].volume = audioSources[1].volume * volume;
 
         audioSources[1].loop = true;
