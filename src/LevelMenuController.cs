@@ -33,9 +33,8 @@ public class LevelMenuController : MonoBehaviour
             }
             else
             {
-                // Locked levels are also left interactable, so the button shows the price and can
-                // still be pressed.
-                _LevelButton[i].interactable = true;
+                // A locked level shows its price and cannot be pressed.
+                _LevelButton[i].interactable = false;
                 _LevelPlayButtonText[i].text = pCashNeedToUnlockLevel[i] + "$";
             }
         }
@@ -55,7 +54,7 @@ public class LevelMenuController : MonoBehaviour
     public void LevelIndex(int LevelIndex)
     {
         // Pressing a level also marks it as unlocked for good via "Level<index>".
-        PlayerPrefs.SetInt("LevelNum", LevelIndex);
+        PlayerPrefs.SetInt("LevelNum", LevelIndex + 1);
         PlayerPrefs.SetInt("Level"+LevelIndex, 1);
     }
 }
