@@ -96,7 +96,6 @@ public class BetManager : MonoBehaviour
 		wonSpecial = new List<int>();
 		repeatBut.interactable = false;
 		sortBut.interactable = false;
-		PlayerPrefs.SetInt("TotalCash", 50100);
 		totalCash = PlayerPrefs.GetInt("TotalCash");
 		instance = this;
 		specialCardBetValueForEachLevel = new int[] { 100, 500, 1000, 4000 };
@@ -255,10 +254,7 @@ public class BetManager : MonoBehaviour
 										cardCol.transform.GetChild(1).GetChild(0).GetComponent<TextMesh>().text = GameManager.instance.intToTextCash(prevCard.moneyPlaced.ToString());
 										totalCash -= selectedAmt;
 
-										// The chip color is taken from the first child even on
-										// this track, while the amount text is on the second
-										// child.
-										SetPokerColor(cardCol.transform.GetChild(0).gameObject, selectedID);
+										SetPokerColor(cardCol.transform.GetChild(1).gameObject, selectedID);
 									}
 								}
 								else
@@ -270,7 +266,7 @@ public class BetManager : MonoBehaviour
 									faceCards1.Add(tempFaceObj);
 									totalCash -= selectedAmt;
 
-									SetPokerColor(cardCol.transform.GetChild(0).gameObject, selectedID);
+									SetPokerColor(cardCol.transform.GetChild(1).gameObject, selectedID);
 								}
 							}
 
@@ -323,7 +319,7 @@ public class BetManager : MonoBehaviour
 										prevCard.moneyPlaced += selectedAmt;
 										cardCol.transform.GetChild(1).GetChild(0).GetComponent<TextMesh>().text = GameManager.instance.intToTextCash(prevCard.moneyPlaced.ToString());
 										totalCash -= selectedAmt;
-										SetPokerColor(cardCol.transform.GetChild(0).gameObject, selectedID);
+										SetPokerColor(cardCol.transform.GetChild(1).gameObject, selectedID);
 									}
 								}
 								else
@@ -336,7 +332,7 @@ public class BetManager : MonoBehaviour
 									cardCol.transform.GetChild(1).GetChild(0).GetComponent<TextMesh>().text = GameManager.instance.intToTextCash(selectedAmt.ToString());
 									suitCards1.Add(tempFaceObj);
 									totalCash -= selectedAmt;
-									SetPokerColor(cardCol.transform.GetChild(0).gameObject, selectedID);
+									SetPokerColor(cardCol.transform.GetChild(1).gameObject, selectedID);
 								}
 							}
 
@@ -1444,14 +1440,14 @@ public class BetManager : MonoBehaviour
 
 	/// <summary>
 	/// Animates the drawn cards that match the remaining bets, unless the cards are sorted. Face
-	/// bets on the six-card track are only animated when more than one such bet remains.
+	/// bets on the six-card track are animated when one or more such bets remain.
 	/// </summary>
 	public void WobbleCard()
 	{
 		Debug.Log("Play");
 		if (!GameManager.instance.isSorted)
 		{
-			if (faceCards.Count > 1)
+			if (faceCards.Count > 0)
 			{
 
 				for (int j = 0; j < (faceCards.Count); j++)
