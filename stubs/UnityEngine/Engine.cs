@@ -88,7 +88,7 @@ namespace UnityEngine
 		/// <summary>Sends Awake the first time the script's object is active, and OnEnable or OnDisable when its state flips.</summary>
 		internal static void Refresh(MonoBehaviour script)
 		{
-			if (script == null || loading)
+			if (ReferenceEquals(script, null) || loading)
 				return;
 			if (!script.awoken && script.gameObject.activeInHierarchy)
 			{
@@ -132,11 +132,7 @@ namespace UnityEngine
 	{
 	}
 
-	public class YieldInstruction
-	{
-	}
-
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal readonly float seconds;
 
@@ -146,7 +142,7 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class WaitForEndOfFrame : YieldInstruction
+	public sealed class WaitForEndOfFrame
 	{
 	}
 

@@ -36,18 +36,14 @@ namespace UnityEngine
 		public static void Destroy(Object o)
 		{
 			GameObject go = o as GameObject;
-			if (!o)
+			if (!go)
 				return;
-			if (go == null)
-			{
-				o.destroyed = true;
-				return;
-			}
 			Engine.Change(go, () =>
 			{
 				foreach (GameObject g in go.Tree())
 				{
 					g.destroyed = true;
+					g.components.ForEach(c => c.destroyed = true);
 					GameObject.all.Remove(g);
 				}
 			});
