@@ -29,7 +29,7 @@ public static class Program
 		}
 		Scenes.Frames(40);
 		Console.WriteLine("Bonus cards: " + string.Join(" ", menu.GetComponent<GameManager>().sixCardImg.Select(c => c.sprite.name)));
-		Console.WriteLine("Bonus hand: " + RewardPoints.instance.rewardTypeTxt.text + ", cash " + menu.totalCashBonusPanel.text);
+		Console.WriteLine("Bonus hand: " + RewardPoints.instance.rewardTypeTxt.text + ", cash " + menu.totalcaash.text);
 
 		GameObject.Find("Play").GetComponent<Button>().Click();
 		Scenes.Frames(1);
