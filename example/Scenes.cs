@@ -60,10 +60,11 @@ public static class Scenes
 		controller.unlockTxts = controller.unlockLevelButtons.Select(l => Add<Text>("Distance", l.transform)).ToArray();
 		controller.SelectionCircle = new GameObject("SelectionCircle");
 		controller.avatars = avatars;
-		controller.avatarObj = Enumerable.Range(0, 4).Select(i => Add<Image>("Avatar" + i).gameObject).ToArray();
-		foreach (GameObject avatar in controller.avatarObj)
+		controller.avatarObj = new GameObject[4];
+		for (int i = 0; i < 4; i++)
 		{
-			int index = System.Array.IndexOf(controller.avatarObj, avatar);
+			int index = i;
+			GameObject avatar = controller.avatarObj[i] = Add<Image>("Avatar" + i).gameObject;
 			On(avatar.AddComponent<Button>(), () => { controller.ChangeDp(index); controller.MoveSelectionCircle(avatar); });
 		}
 		controller.displayAvatar = Add<Image>("PlayerAvatar").gameObject;
