@@ -20,6 +20,7 @@ namespace UnityEngine
 		}
 
 		static readonly List<Routine> routines = new List<Routine>();
+		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		internal static bool loading;
 
 		/// <summary>Runs one frame: Start where due, Update, then the coroutines whose wait is over.</summary>
@@ -116,15 +117,15 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>The script's parameterless method of that name, looked up once per type.</summary>
 		internal static MethodInfo Method(Type type, string name)
 		{
-			for (; type != null; type = type.BaseType)
-			{
-				MethodInfo method = type.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-				if (method != null)
-					return method;
-			}
-			return null;
+			MethodInfo found;
+			if (methods.TryGetValue((type, name), out found))
+				return found;
+			for (Type t = type; t != null && found == null; t = t.BaseType)
+				found = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+			return methods[(type, name)] = found;
 		}
 	}
 
