@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 /// <summary>
 /// Runs the betting table: placing chips by tap, removing them by sliding down, paying out a draw,
@@ -45,8 +46,8 @@ public class BetManager : MonoBehaviour
 	public int buzzerNum1;
 	GameObject[] faceCardObj, faceCardObj1, suitCardObj, suitCardObj1, specialCardObj;
 	public bool isCollect;
-	List<BetCard> storedFaceList, storedFaceList1, storedSuitList, storedSuitList1;
-	List<int> storedspecialCards;
+	List<BetCard> storedFaceList = new List<BetCard>(), storedFaceList1 = new List<BetCard>(), storedSuitList = new List<BetCard>(), storedSuitList1 = new List<BetCard>();
+	List<int> storedspecialCards = new List<int>();
 	public Image[] buzzerSpr;
 	public Toggle[] buzzers;
 	public Sprite[] buzzerOnOff;
@@ -189,10 +190,9 @@ public class BetManager : MonoBehaviour
 		{
 			if (!isSelected)
 			{
-				// A release counts as a tap only if the pointer moved less than 15 px (by
-				// screen-vector length) and no slide started. This keeps a slide-to-remove from
-				// also placing a chip.
-				if (Mathf.Abs(touchDownPos.magnitude - Input.mousePosition.magnitude) < 15f && !isDragging)
+				// A release counts as a tap only if the pointer moved less than 15 px and no slide
+				// started. This keeps a slide-to-remove from also placing a chip.
+				if (Vector2.Distance(touchDownPos, Input.mousePosition) < 15f && !isDragging)
 				{
 					Collider2D cardCol = Physics2D.OverlapPoint(Camera.main.ScreenToWorldPoint(Input.mousePosition));
 
@@ -1126,6 +1126,9 @@ public class BetManager : MonoBehaviour
 
 		OnReset();
 		isCollect = false;
+		// Like a tap, the repeat places nothing when the balance is short of the stored stakes.
+		if (storedFaceList.Concat(storedFaceList1).Concat(storedSuitList).Concat(storedSuitList1).Sum(x => x.moneyPlaced) + storedspecialCards.Count * speciaCardBetVal > totalCash)
+			return;
 		List<BetCard> oldfaceCards = new List<BetCard>(faceCards);
 		List<BetCard> oldfaceCards1 = new List<BetCard>(faceCards1);
 		List<BetCard> oldsuitCards = new List<BetCard>(suitCards);
@@ -1351,18 +1354,23 @@ public class BetManager : MonoBehaviour
 						{
 							print("remove2---" + selectedChipObj.transform.parent.gameObject.name);
 							totalCash += speciaCardBetVal;
+							// After a draw every chip left has won and its stake is in placedBetWon, so
+							// the stake comes back here and no longer on collect.
+							placedBetWon -= isCollect ? speciaCardBetVal : 0;
 							specialCards.Remove(int.Parse(selectedChipObj.transform.parent.gameObject.name));
 						}
 						else if (selectedCardType == "FaceCards")
 						{
 							print("remove1---" + selectedCard.cardId);
 							totalCash += selectedCard.moneyPlaced;
+							placedBetWon -= isCollect ? selectedCard.moneyPlaced : 0;
 							faceCards.Remove(selectedCard);
 						}
 						else if (selectedCardType == "SuitCards")
 						{
 							print("remove" + selectedCard.cardId);
 							totalCash += selectedCard.moneyPlaced;
+							placedBetWon -= isCollect ? selectedCard.moneyPlaced : 0;
 							suitCards.Remove(selectedCard);
 						}
 						selectedChipObj.SetActive(false);
@@ -1387,11 +1395,13 @@ public class BetManager : MonoBehaviour
 						else if (selectedCardType == "FaceCards")
 						{
 							totalCash += selectedCard1.moneyPlaced;
+							placedBetWon -= isCollect ? selectedCard1.moneyPlaced : 0;
 							faceCards1.Remove(selectedCard1);
 						}
 						else if (selectedCardType == "SuitCards")
 						{
 							totalCash += selectedCard1.moneyPlaced;
+							placedBetWon -= isCollect ? selectedCard1.moneyPlaced : 0;
 							suitCards1.Remove(selectedCard1);
 						}
 						selectedChipObj1.SetActive(false);

@@ -71,7 +71,7 @@ public class TableTests : GameTest
 	[Fact]
 	public void SlidingAChipFarEnoughDownRemovesItAndReturnsTheStake()
 	{
-		LoadTable(1, 5000);
+		BetManager bets = LoadTable(1, 5000);
 		GameObject chip = Face(4).GetChild(0).gameObject;
 		Tap(Face(4), 2);
 		Assert.Equal(0.6f, Slide(Face(4), 40), 3);
@@ -82,6 +82,16 @@ public class TableTests : GameTest
 		Assert.False(chip.activeSelf);
 		Assert.Equal(5000, BetManager.totalCash);
 		Assert.Equal("RemoveBet", Find<AudioSource>("Table").clip.name);
+
+		// A winning chip slid away after the draw gives its stake back once, not again on collect.
+		int[] hand = Peek(4);
+		Transform won = Face(Game.CardIdtoNum(hand[0]));
+		Tap(won, 2);
+		Draw(4);
+		Assert.Equal(0f, Slide(won, 70));
+		Assert.Equal(5000, BetManager.totalCash);
+		bets.resetBut.Click();
+		Assert.Equal(5100, BetManager.totalCash);
 	}
 
 	[Fact]
@@ -220,6 +230,13 @@ public class TableTests : GameTest
 	public void RepeatPutsTheLastRoundsBetsBackAndChargesThem()
 	{
 		BetManager bets = LoadTable(1, 5000);
+		// Collect before any draw enables repeat, with no last round to put back.
+		Tap(Face(1), 1);
+		bets.resetBut.Click();
+		bets.repeatBut.Click();
+		Assert.Equal(5000, BetManager.totalCash);
+		Assert.False(Face(1).GetChild(0).gameObject.activeSelf);
+
 		int[] hand = Peek(4);
 		Transform face = Face(Missing(hand));
 		Tap(face, 1);
@@ -231,6 +248,16 @@ public class TableTests : GameTest
 		Assert.Equal("50", Amount(face.GetChild(0)));
 		Assert.True(Special(1).GetChild(0).gameObject.activeSelf);
 		Assert.Equal(4700, BetManager.totalCash);
+
+		// With the cash spent, a repeat places and charges nothing.
+		bets = LoadTable(1, 150);
+		face = Face(Missing(Peek(4)));
+		Tap(face, 1);
+		Tap(Special(1), 0);
+		Draw(4);
+		bets.repeatBut.Click();
+		Assert.Equal(0, BetManager.totalCash);
+		Assert.False(face.GetChild(0).gameObject.activeSelf);
 	}
 
 	[Fact]

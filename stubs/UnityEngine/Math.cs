@@ -16,6 +16,8 @@ namespace UnityEngine
 
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
 
+		public static float Distance(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y).magnitude; }
+
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 	}
 
@@ -111,6 +113,7 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static int Abs(int value) { return Math.Abs(value); }
+		public static int Max(int a, int b) { return Math.Max(a, b); }
 		public static float Abs(float value) { return Math.Abs(value); }
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
