@@ -40,7 +40,7 @@ public class DailyReward : MonoBehaviour
         // clock passes the hour and minute of the last claim.
         if(currentDay != lastDay)
         {
-            if(currentDay == (lastDay + 1))
+            if(currentDay == (lastDay + 1) && currentMonth == lastMonth)
             {
                 if (currentHour > lastRewardedHour)
                 {
@@ -73,7 +73,7 @@ public class DailyReward : MonoBehaviour
 
         if (currentDay != lastDay)
         {
-            if (currentDay == (lastDay + 1))
+            if (currentDay == (lastDay + 1) && currentMonth == lastMonth)
             {
                 if (currentHour > lastBonusHour)
                 {
@@ -114,6 +114,13 @@ public class DailyReward : MonoBehaviour
         if (!timeToReward)
         {
             var time = DateTime.Now;
+            // The same test as at a launch, against the saved claim: a new day, and on the next day
+            // only once past the claim's hour and minute.
+            int claimDay = PlayerPrefs.GetInt("LastSeen_Day"), claimMonth = PlayerPrefs.GetInt("LastSeen_Month");
+            if ((time.Day != claimDay || time.Month != claimMonth) && (time.Day != claimDay + 1 || time.Month != claimMonth || time.Hour * 60 + time.Minute > lastRewardedHour * 60 + lastRewardedMinute))
+            {
+                SetupReward();
+            }
             curHour = time.Hour;
 
             // Hours left until 23 hours after the last claim: claimed at 10:30 and now 14:00 gives
@@ -143,8 +150,8 @@ public class DailyReward : MonoBehaviour
     /// </summary>
     public void ClaimReward()
     {
-        PlayerPrefs.SetInt("LastSeen_Day", currentDay);
-        PlayerPrefs.SetInt("LastSeen_Month", currentMonth);
+        PlayerPrefs.SetInt("LastSeen_Day", DateTime.Now.Day);
+        PlayerPrefs.SetInt("LastSeen_Month", DateTime.Now.Month);
         PlayerPrefs.SetInt("LastSeen_RewardHour", DateTime.Now.Hour);
         PlayerPrefs.SetInt("LastSeen_RewardMinute", DateTime.Now.Minute);
         lastRewardedHour = DateTime.Now.Hour;

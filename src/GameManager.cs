@@ -84,7 +84,6 @@ public class GameManager : MonoBehaviour
 
     public void OnClickCard(int i)
     {
-        cardsOpened++;
         Debug.Log(cardsOpened);
         sixCardImg[i].gameObject.GetComponent<Button>().interactable = false;
         StartCoroutine(OpenCard(i));
@@ -97,6 +96,7 @@ public class GameManager : MonoBehaviour
         sixCardImg[i].gameObject.GetComponent<Animator>().enabled = false;
         // Card ids start at 1 while sprite indices start at 0.
         sixCardImg[i].sprite = totalCardSpr[sixCards[i].id-1];
+        cardsOpened++;
 
         // Scoring waits until all six cards have been opened.
         if (cardsOpened == 6)
@@ -350,12 +350,14 @@ public class GameManager : MonoBehaviour
 
     /// <summary>
     /// Sorts by rank and counts consecutive steps, skipping duplicate ranks; four steps in a row
-    /// mean five ranks in sequence.
+    /// mean five ranks in sequence. An ace also counts high, after the king.
     /// </summary>
     public bool IsStraight(List<CardProperty> cards)
     {
         int straightValue = 0;
         List<CardProperty> tmpCardProp = (cards.OrderBy(a => a.cardNum)).ToList();
+        if (tmpCardProp[0].cardNum == 1)
+            tmpCardProp.Add(new CardProperty { cardNum = 14 });
 
         for (int i = 1; i < tmpCardProp.Count; i++)
         {
@@ -457,6 +459,8 @@ public class GameManager : MonoBehaviour
 
         for (int i = 1; i < fiveCards.Count; i++)
         {
+            if (tmp >= 4)
+                break;
             if (fiveCards[i].cardNum - fiveCards[i - 1].cardNum == 1)
                 tmp++;
             else
@@ -755,7 +759,7 @@ public class GameManager : MonoBehaviour
         }
         do
         {
-            tmp = UnityEngine.Random.Range(1, 52);
+            tmp = UnityEngine.Random.Range(1, 53);
 
         } while (royalFlushCards.Contains(tmp));
         royalFlushCards.Add(tmp);
@@ -781,7 +785,7 @@ public class GameManager : MonoBehaviour
         }
         do
         {
-            tmp = UnityEngine.Random.Range(1, 52);
+            tmp = UnityEngine.Random.Range(1, 53);
 
         } while (flushCards.Contains(tmp));
         flushCards.Add(tmp);
@@ -811,7 +815,7 @@ public class GameManager : MonoBehaviour
         }
         do
         {
-            tmp = UnityEngine.Random.Range(1, 52);
+            tmp = UnityEngine.Random.Range(1, 53);
 
         } while (flushCards.Contains(tmp));
         flushCards.Add(tmp);
@@ -835,7 +839,7 @@ public class GameManager : MonoBehaviour
         {
             do
             {
-                tmp = UnityEngine.Random.Range(1, 52);
+                tmp = UnityEngine.Random.Range(1, 53);
             } while (str.Contains(tmp));
             str.Add(tmp);
         }
@@ -857,7 +861,7 @@ public class GameManager : MonoBehaviour
         {
             do
             {
-                tmp = UnityEngine.Random.Range(1, 52);
+                tmp = UnityEngine.Random.Range(1, 53);
             } while (fourK.Contains(tmp));
             fourK.Add(tmp);
         }
@@ -878,7 +882,7 @@ public class GameManager : MonoBehaviour
         {
             do
             {
-                tmp = UnityEngine.Random.Range(1, 52);
+                tmp = UnityEngine.Random.Range(1, 53);
             } while ((threeK.Contains(tmp)));
             threeK.Add(tmp);
         }
@@ -913,7 +917,7 @@ public class GameManager : MonoBehaviour
         }
         do
         {
-            tmpInt = UnityEngine.Random.Range(1, 52);
+            tmpInt = UnityEngine.Random.Range(1, 53);
         } while (fullHouse.Contains(tmpInt));
         fullHouse.Add(tmpInt);
 
@@ -926,8 +930,8 @@ public class GameManager : MonoBehaviour
         while (i > 1)
         {
             i--;
-            // The upper bound is excluded, so j never reaches the last index.
-            int j = UnityEngine.Random.Range(0, sixCards.Count - 1);
+            // j is any index up to i, so every order is equally likely.
+            int j = UnityEngine.Random.Range(0, i + 1);
             CardProperty value = sixCards[j];
             sixCards[j] = sixCards[i];
             sixCards[i] = value;

@@ -58,7 +58,8 @@ public class MenuController : MonoBehaviour {
         int lastSeenBonushour = PlayerPrefs.GetInt("LastSeen_BonusHour");
         int lastSeenBonusMin = PlayerPrefs.GetInt("LastSeen_BonusMinute");
 
-        // DeleteAll also clears "FirstTime", so the LoadPrefs below re-seeds 5000 starting cash.
+        // DeleteAll also clears "FirstTime", so the LoadPrefs below re-seeds 5000 starting cash and
+        // keeps the level restored here.
         PlayerPrefs.DeleteAll();
 
         PlayerPrefs.SetInt("LevelNum", levelNum);
@@ -81,13 +82,14 @@ public class MenuController : MonoBehaviour {
 
     void LoadPrefs()
     {
-        // A missing key reads as 0, so this runs on the first launch and after any reset.
+        // A missing key reads as 0, so this runs on the first launch and after any reset; the level
+        // starts at 1 unless a reset has kept one.
         if (PlayerPrefs.GetInt("FirstTime") == 0)
         {
             PlayerPrefs.SetInt("TotalCash", 5000);
 
             PlayerPrefs.SetInt("FirstTime", 1);
-            PlayerPrefs.SetInt("LevelNum", 1);
+            PlayerPrefs.SetInt("LevelNum", Mathf.Max(PlayerPrefs.GetInt("LevelNum"), 1));
         }
 
         int level = PlayerPrefs.GetInt("LevelNum");

@@ -57,8 +57,11 @@ public class MenuTests : GameTest
 		PlayerPrefs.SetInt("PlayerDp", 3);
 		PlayerPrefs.SetInt("LastSeen_Day", 5);
 		PlayerPrefs.SetInt("LastSeen_BonusHour", 7);
+		PlayerPrefs.SetInt("LevelNum", 3);
 		Menu.ResetPrefs();
 		Assert.Equal(5000, PlayerPrefs.GetInt("TotalCash"));
+		Assert.Equal(3, PlayerPrefs.GetInt("LevelNum"));
+		Assert.Equal("3", Menu.levelTxt.text);
 		Assert.Equal("5000 $", Menu.totalcaash.text);
 		Assert.Equal(0, PlayerPrefs.GetInt("PlayerDp"));
 		Assert.Equal(5, PlayerPrefs.GetInt("LastSeen_Day"));
@@ -88,6 +91,14 @@ public class MenuTests : GameTest
 		Assert.False(reward.claimButton.interactable);
 		Assert.Matches(@"^\d+:\d+$", reward.rewardCountDown.text);
 		Assert.True(reward.bonusButton.interactable);
+
+		// The menu is left open while the claim grows two days old.
+		DateTime claim = DateTime.Now.AddDays(-2);
+		PlayerPrefs.SetInt("LastSeen_Day", claim.Day);
+		PlayerPrefs.SetInt("LastSeen_Month", claim.Month);
+		Scenes.Frames(2);
+		Assert.True(reward.claimButton.interactable);
+		Assert.Equal("Collect", reward.rewardCountDown.text);
 	}
 
 	[Fact]
@@ -105,9 +116,10 @@ public class MenuTests : GameTest
 			Assert.NotEqual("CardBack", game.sixCardImg[i].sprite.name);
 			Assert.False(game.sixCardImg[i].GetComponent<Button>().interactable);
 		}
-		int points = new[] { "RoyalFlush", "StraightFlush", "FourKind", "FullHouse", "Flush", "Straight", "ThreeKind", "TwoPair", "OnePair", "simple" }
+		int Points() => new[] { "RoyalFlush", "StraightFlush", "FourKind", "FullHouse", "Flush", "Straight", "ThreeKind", "TwoPair", "OnePair", "simple" }
 			.Zip(new[] { 500000, 50000, 20000, 10000, 8000, 5000, 3000, 2000, 1000, 500 }, (name, value) => (name, value))
 			.Single(hand => hand.name == RewardPoints.instance.rewardTypeTxt.text).value;
+		int points = Points();
 		Assert.Equal(5000 + points, PlayerPrefs.GetInt("TotalCash"));
 		Assert.Equal(5000 + points + " $", Menu.totalcaash.text);
 		Scenes.Frames(points / 100);
@@ -119,6 +131,15 @@ public class MenuTests : GameTest
 		Load(Scenes.Menu);
 		Assert.False(Find<DailyReward>("Menu").bonusButton.interactable);
 		Assert.True(Find<DailyReward>("Menu").claimButton.interactable);
+
+		// All six tapped within the half second that a card takes to turn: still paid once.
+		PlayerPrefs.DeleteAll();
+		Load(Scenes.Menu);
+		Find<DailyReward>("Menu").bonusButton.Click();
+		foreach (Image card in Find<GameManager>("Menu").sixCardImg)
+			card.GetComponent<Button>().Click();
+		Scenes.Frames(20);
+		Assert.Equal(5000 + Points(), PlayerPrefs.GetInt("TotalCash"));
 	}
 
 	[Fact]

@@ -28,6 +28,7 @@ public class RulesTests
 	{
 		Assert.True(rules.IsStraight(Hand(3, 17, 31, 45, 7, 20)));
 		Assert.True(rules.IsStraight(Hand(3, 17, 4, 31, 45, 7)));
+		Assert.True(rules.IsStraight(Hand(10, 24, 38, 52, 1, 3)));
 		Assert.False(rules.IsStraight(Hand(1, 2, 3, 4, 6, 8)));
 	}
 
@@ -43,6 +44,7 @@ public class RulesTests
 	{
 		Assert.True(rules.IsStraightFlush(Hand(29, 30, 31, 32, 33, 1)));
 		Assert.True(rules.IsStraightFlush(Hand(40, 49, 50, 51, 52, 2)));
+		Assert.True(rules.IsStraightFlush(Hand(2, 3, 4, 5, 6, 9)));
 		Assert.False(rules.IsStraightFlush(Hand(29, 30, 31, 32, 20, 8)));
 		Assert.False(rules.IsStraightFlush(Hand(29, 30, 31, 32, 35, 1)));
 	}
