@@ -49,13 +49,13 @@ public class GameManager : MonoBehaviour
             90 //StraightFlushSpecial 10
         };
 
-        UnityEngine.Object[] tmp = Resources.LoadAll("Textures/Laysix_Cards");
+        UnityEngine.Object[] cardAssets = Resources.LoadAll("Textures/Laysix_Cards");
         totalCardSpr = new Sprite[52];
         // Starts at 1, so the first loaded asset is skipped and asset i fills slot i-1; card id n
         // uses totalCardSpr[n-1].
-        for (int i = 1; i < tmp.Length; i++)
+        for (int i = 1; i < cardAssets.Length; i++)
         {
-            totalCardSpr[i-1] = (Sprite)tmp[i];
+            totalCardSpr[i-1] = (Sprite)cardAssets[i];
         }
 
 
@@ -316,7 +316,7 @@ public class GameManager : MonoBehaviour
     int[] RandomSix()
     {
         List<int> sixCards = new List<int>();
-        int tmp = 0;
+        int cardId = 0;
 
         for (int i = 0; i < 6; i++)
         {
@@ -324,9 +324,9 @@ public class GameManager : MonoBehaviour
             {
                 // Random.Range with ints excludes the upper bound, so this draws ids 1..52 with no
                 // repeats.
-                tmp = UnityEngine.Random.Range(1, 53);
-            } while (sixCards.Contains(tmp));
-            sixCards.Add(tmp);
+                cardId = UnityEngine.Random.Range(1, 53);
+            } while (sixCards.Contains(cardId));
+            sixCards.Add(cardId);
         }
         return sixCards.ToArray();
     }
@@ -384,7 +384,7 @@ public class GameManager : MonoBehaviour
 
     public bool IsStraightFlush(List<CardProperty> cards)
     {
-        int tmp = 0;
+        int straightValue = 0;
 
         int heartCount = 0;
         int spadeCount = 0;
@@ -459,21 +459,21 @@ public class GameManager : MonoBehaviour
 
         for (int i = 1; i < fiveCards.Count; i++)
         {
-            if (tmp >= 4)
+            if (straightValue >= 4)
                 break;
             if (fiveCards[i].cardNum - fiveCards[i - 1].cardNum == 1)
-                tmp++;
+                straightValue++;
             else
             {
                 if (fiveCards[i].cardNum == fiveCards[i - 1].cardNum)
                     continue;
                 else
-                    tmp = 0;
+                    straightValue = 0;
 
             }
         }
 
-        if (tmp >= 4) {
+        if (straightValue >= 4) {
             return true;
         }
         else {
@@ -487,7 +487,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public bool IsRoyalFlush(List<CardProperty> cards)
     {
-        int tmp = 0;
+        int straightValue = 0;
 
         int heartCount = 0;
         int spadeCount = 0;
@@ -558,7 +558,7 @@ public class GameManager : MonoBehaviour
             for (int i = 1; i < fiveCards.Count; i++)
             {
                 if (fiveCards[i].cardNum - fiveCards[i - 1].cardNum == 1)
-                    tmp++;
+                    straightValue++;
             }
         }
         else
@@ -566,7 +566,7 @@ public class GameManager : MonoBehaviour
             return false;
         }
 
-        if (tmp >= 4) {
+        if (straightValue >= 4) {
             return true;
         }
         else {
@@ -583,13 +583,13 @@ public class GameManager : MonoBehaviour
     {
         for (int i = 0; i < 3; i++)
         {
-            int tmp = 0;
+            int matches = 0;
 
             for (int j = i + 1; j < cards.Count; j++)
             {
                 if (cards[i].cardNum == cards[j].cardNum)
-                    tmp++;
-                if (tmp == 3) {
+                    matches++;
+                if (matches == 3) {
                     return true;
                 }
             }
@@ -605,13 +605,13 @@ public class GameManager : MonoBehaviour
     {
         for (int i = 0; i < 4; i++)
         {
-            int tmp = 0;
+            int matches = 0;
 
             for (int j = i + 1; j < cards.Count; j++)
             {
                 if (cards[i].cardNum == cards[j].cardNum)
-                    tmp++;
-                if (tmp == 2) {
+                    matches++;
+                if (matches == 2) {
                     return true;
                 }
             }
@@ -624,42 +624,42 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public bool IsFullHouse(List<CardProperty> cards)
     {
-        int tmp = 0;
+        int matches = 0;
 
-        int tmp2 = -1;
+        int threeKindNum = -1;
 
-        for (int i = 0; i < 4 && tmp2 < 0; i++)
+        for (int i = 0; i < 4 && threeKindNum < 0; i++)
         {
-            tmp = 0;
+            matches = 0;
             for (int j = i + 1; j < cards.Count; j++)
             {
                 if (cards[i].cardNum == cards[j].cardNum)
                 {
-                    tmp++;
+                    matches++;
                 }
 
-                if (tmp == 2)
+                if (matches == 2)
                 {
-                    tmp2 = cards[i].cardNum;
+                    threeKindNum = cards[i].cardNum;
                     break;
                 }
             }
         }
 
-        if (tmp2 < 0)
+        if (threeKindNum < 0)
             return false;
 
         for (int i = 0; i < 5; i++)
         {
-            tmp = 0;
+            matches = 0;
             for (int j = i + 1; j < cards.Count; j++)
             {
-                if (tmp2 != cards[i].cardNum)
+                if (threeKindNum != cards[i].cardNum)
                 {
                     if (cards[i].cardNum == cards[j].cardNum)
-                        tmp++;
+                        matches++;
 
-                    if (tmp == 1) {
+                    if (matches == 1) {
                         return true;
                     }
                 }
@@ -749,7 +749,7 @@ public class GameManager : MonoBehaviour
 
         List<int> royalFlushCards = new List<int>();
 
-        int tmp = 0;
+        int cardId = 0;
 
         royalFlushCards.Add(royalVal);
 
@@ -759,10 +759,10 @@ public class GameManager : MonoBehaviour
         }
         do
         {
-            tmp = UnityEngine.Random.Range(1, 53);
+            cardId = UnityEngine.Random.Range(1, 53);
 
-        } while (royalFlushCards.Contains(tmp));
-        royalFlushCards.Add(tmp);
+        } while (royalFlushCards.Contains(cardId));
+        royalFlushCards.Add(cardId);
 
         return royalFlushCards.ToArray();
     }
@@ -774,7 +774,7 @@ public class GameManager : MonoBehaviour
 
         List<int> flushCards = new List<int>();
 
-        int tmp = 0;
+        int cardId = 0;
 
         // Lowest rank of the run is 1..8 within the suit, so the highest rank reaches at most 12.
         int initSVal = UnityEngine.Random.Range(0, 8);
@@ -785,10 +785,10 @@ public class GameManager : MonoBehaviour
         }
         do
         {
-            tmp = UnityEngine.Random.Range(1, 53);
+            cardId = UnityEngine.Random.Range(1, 53);
 
-        } while (flushCards.Contains(tmp));
-        flushCards.Add(tmp);
+        } while (flushCards.Contains(cardId));
+        flushCards.Add(cardId);
 
         return flushCards.ToArray();
     }
@@ -800,7 +800,7 @@ public class GameManager : MonoBehaviour
 
         List<int> flushCards = new List<int>();
 
-        int tmp = 0;
+        int cardId = 0;
 
 
         for (int i = 0; i < 5; i++)
@@ -808,17 +808,17 @@ public class GameManager : MonoBehaviour
             do
             {
                 // Ranks 1..12 of the chosen suit, five different ones.
-                tmp = UnityEngine.Random.Range(flushVal, flushVal + 12);
-            } while (flushCards.Contains(tmp));
+                cardId = UnityEngine.Random.Range(flushVal, flushVal + 12);
+            } while (flushCards.Contains(cardId));
 
-            flushCards.Add(tmp);
+            flushCards.Add(cardId);
         }
         do
         {
-            tmp = UnityEngine.Random.Range(1, 53);
+            cardId = UnityEngine.Random.Range(1, 53);
 
-        } while (flushCards.Contains(tmp));
-        flushCards.Add(tmp);
+        } while (flushCards.Contains(cardId));
+        flushCards.Add(cardId);
 
         return flushCards.ToArray();
     }
@@ -827,23 +827,23 @@ public class GameManager : MonoBehaviour
     {
         // Start rank 1..8; each card gets a random suit offset from the first three suits.
         int initSVal = UnityEngine.Random.Range(1, 9);
-        List<int> str = new List<int>();
-        int tmp = 0;
+        List<int> straightCards = new List<int>();
+        int cardId = 0;
 
 
         for (int i = 0; i < 5; i++)
         {
-            str.Add(initSVal + i + 13 * UnityEngine.Random.Range(0, 3));
+            straightCards.Add(initSVal + i + 13 * UnityEngine.Random.Range(0, 3));
         }
         for (int i = 0; i < 1; i++)
         {
             do
             {
-                tmp = UnityEngine.Random.Range(1, 53);
-            } while (str.Contains(tmp));
-            str.Add(tmp);
+                cardId = UnityEngine.Random.Range(1, 53);
+            } while (straightCards.Contains(cardId));
+            straightCards.Add(cardId);
         }
-        return str.ToArray();
+        return straightCards.ToArray();
     }
 
     int[] CreateFourKind()
@@ -851,7 +851,7 @@ public class GameManager : MonoBehaviour
         // Rank 1..12; adding 13 per step puts the same rank in all four suits.
         int initVal = UnityEngine.Random.Range(1, 13);
         List<int> fourK = new List<int>();
-        int tmp = 0;
+        int cardId = 0;
 
         for (int i = 0; i < 4; i++)
         {
@@ -861,9 +861,9 @@ public class GameManager : MonoBehaviour
         {
             do
             {
-                tmp = UnityEngine.Random.Range(1, 53);
-            } while (fourK.Contains(tmp));
-            fourK.Add(tmp);
+                cardId = UnityEngine.Random.Range(1, 53);
+            } while (fourK.Contains(cardId));
+            fourK.Add(cardId);
         }
         return fourK.ToArray();
     }
@@ -872,7 +872,7 @@ public class GameManager : MonoBehaviour
     {
         int initVal = UnityEngine.Random.Range(1, 13);
         List<int> threeK = new List<int>();
-        int tmp = 0;
+        int cardId = 0;
 
         for (int i = 0; i < 3; i++)
         {
@@ -882,9 +882,9 @@ public class GameManager : MonoBehaviour
         {
             do
             {
-                tmp = UnityEngine.Random.Range(1, 53);
-            } while ((threeK.Contains(tmp)));
-            threeK.Add(tmp);
+                cardId = UnityEngine.Random.Range(1, 53);
+            } while ((threeK.Contains(cardId)));
+            threeK.Add(cardId);
         }
         return threeK.ToArray();
     }
@@ -892,34 +892,34 @@ public class GameManager : MonoBehaviour
     int[] CreateFullHouse()
     {
         int initVal = UnityEngine.Random.Range(1, 13);
-        int tmp2;
-        int tmp = 0;
+        int pairNum;
+        int suitOffset = 0;
         do
         {
-            tmp2 = UnityEngine.Random.Range(1, 13);
-        } while (tmp2 == initVal);
+            pairNum = UnityEngine.Random.Range(1, 13);
+        } while (pairNum == initVal);
         List<int> fullHouse = new List<int>();
-        int tmpInt = 0;
+        int cardId = 0;
 
         // Range(0, 1) always returns 0, so the set of three always uses the first three suits.
-        tmp = (UnityEngine.Random.Range(0, 1));
+        suitOffset = (UnityEngine.Random.Range(0, 1));
         for (int i = 0; i < 3; i++)
         {
-            tmpInt = initVal + 13 * (tmp + i);
-            fullHouse.Add(tmpInt);
+            cardId = initVal + 13 * (suitOffset + i);
+            fullHouse.Add(cardId);
         }
         // The pair starts at suit 0 or 1 and uses two neighbouring suits.
-        tmp = (UnityEngine.Random.Range(0, 2));
+        suitOffset = (UnityEngine.Random.Range(0, 2));
         for (int i = 0; i < 2; i++)
         {
-            tmpInt = tmp2 + 13 * (tmp + i);
-            fullHouse.Add(tmpInt);
+            cardId = pairNum + 13 * (suitOffset + i);
+            fullHouse.Add(cardId);
         }
         do
         {
-            tmpInt = UnityEngine.Random.Range(1, 53);
-        } while (fullHouse.Contains(tmpInt));
-        fullHouse.Add(tmpInt);
+            cardId = UnityEngine.Random.Range(1, 53);
+        } while (fullHouse.Contains(cardId));
+        fullHouse.Add(cardId);
 
         return fullHouse.ToArray();
     }
