@@ -299,10 +299,10 @@ public class BetManager : MonoBehaviour
 
 
 									// Recovers the face number from cardId: (18 - 1) % 13 + 1 = 5.
-									BetCard tempFaceObj = new BetCard((tempCardId - 1) % 13 + 1, selectedAmt, tempCardId, buzzerNum);
+									BetCard tempSuitObj = new BetCard((tempCardId - 1) % 13 + 1, selectedAmt, tempCardId, buzzerNum);
 									cardCol.transform.GetChild(0).gameObject.SetActive(true);
 									cardCol.transform.GetChild(0).GetChild(0).GetComponent<TextMesh>().text = GameManager.instance.intToTextCash(selectedAmt.ToString());
-									suitCards.Add(tempFaceObj);
+									suitCards.Add(tempSuitObj);
 									totalCash -= selectedAmt;
 									SetPokerColor(cardCol.transform.GetChild(0).gameObject, selectedID);
 								}
@@ -327,10 +327,10 @@ public class BetManager : MonoBehaviour
 									audioManager.Play("PlaceBet");
 
 
-									BetCard tempFaceObj = new BetCard((tempCardId - 1) % 13 + 1, selectedAmt, tempCardId, buzzerNum);
+									BetCard tempSuitObj = new BetCard((tempCardId - 1) % 13 + 1, selectedAmt, tempCardId, buzzerNum);
 									cardCol.transform.GetChild(1).gameObject.SetActive(true);
 									cardCol.transform.GetChild(1).GetChild(0).GetComponent<TextMesh>().text = GameManager.instance.intToTextCash(selectedAmt.ToString());
-									suitCards1.Add(tempFaceObj);
+									suitCards1.Add(tempSuitObj);
 									totalCash -= selectedAmt;
 									SetPokerColor(cardCol.transform.GetChild(1).gameObject, selectedID);
 								}
@@ -902,8 +902,8 @@ public class BetManager : MonoBehaviour
 			{
 				if (!_BonusWonEffect)
 				{
-					int num = UnityEngine.Random.Range(6, 9);
-					_BonusWonEffect = Instantiate(_PrizeWonEffects[num], new Vector3(0, 0, 0), _PrizeWonEffects[num].transform.rotation);
+					int effectIndex = UnityEngine.Random.Range(6, 9);
+					_BonusWonEffect = Instantiate(_PrizeWonEffects[effectIndex], new Vector3(0, 0, 0), _PrizeWonEffects[effectIndex].transform.rotation);
 				}
 
 				yield return new WaitForSeconds(2f);
