@@ -78,7 +78,7 @@ public class AudioManager : MonoBehaviour
         // Overwrites each source's volume with 0 or 1.
         foreach (AudioSource aSource in audioSources)
         {
-            aSource.volume = (float)volume;
+            aSource.volume = volume;
         }
     }
 

@@ -1228,8 +1228,6 @@ public class BetManager : MonoBehaviour
 	void CheckSlide()
 	{
 
-		float scaleChangeVal = 1.2f;
-
 		if (Input.GetMouseButtonDown(0))
 		{
 			isDragging = false;

@@ -232,7 +232,7 @@ public class GameManager : MonoBehaviour
         // all six are shown.
         for (int i = 0; i < 6; i++)
         {
-            instance.sixCardSpr[i].sprite = BetManager.instance.defaultCardSpr;
+            sixCardSpr[i].sprite = BetManager.instance.defaultCardSpr;
             sixCardSpr[i].gameObject.GetComponent<Animator>().enabled = true;
             audioManager.Play("CardRotate");
             yield return new WaitForSeconds(0.6f);

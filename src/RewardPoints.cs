@@ -48,7 +48,7 @@ public class RewardPoints : MonoBehaviour
         PlayerPrefs.SetInt("LastSeen_BonusHour", System.DateTime.Now.Hour);
         PlayerPrefs.SetInt("LastSeen_BonusMinute", System.DateTime.Now.Minute);
 
-        bonusButon.GetComponent<Button>().interactable = false;
+        bonusButon.interactable = false;
         // Setting restrict stops the button from pulsing once the bonus has been taken.
         bonusButon.GetComponent<Wobble>().restrict = true;
     }
