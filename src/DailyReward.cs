@@ -19,7 +19,7 @@ public class DailyReward : MonoBehaviour
     public Button bonusButton;
     public Wobble rewardWobble;
 
-    private int curHour, curMinute;
+    private int hoursLeft, minutesLeft;
     private bool timeToReward;
 
     void Start()
@@ -121,22 +121,21 @@ public class DailyReward : MonoBehaviour
             {
                 SetupReward();
             }
-            curHour = time.Hour;
 
             // Hours left until 23 hours after the last claim: claimed at 10:30 and now 14:00 gives
             // 10 + 23 - 14 = 19 before the minute carry.
-            curHour = lastRewardedHour + 23 - curHour;
+            hoursLeft = lastRewardedHour + 23 - time.Hour;
             // Borrows a full hour of minutes so the result never goes negative; the carry below
             // hands back the extra hour when minutes reach 60.
-            curMinute = lastRewardedMinute + 60 - DateTime.Now.Minute;
-            if (curMinute >= 60)
+            minutesLeft = lastRewardedMinute + 60 - DateTime.Now.Minute;
+            if (minutesLeft >= 60)
             {
-                curMinute -= 60;
-                curHour++;
+                minutesLeft -= 60;
+                hoursLeft++;
             }
             // Wraps at 24 so a countdown that crosses midnight stays in the 0..23 range.
-            curHour %= 24;
-            rewardCountDown.text = curHour + ":" + curMinute;
+            hoursLeft %= 24;
+            rewardCountDown.text = hoursLeft + ":" + minutesLeft;
         }
         else
         {
