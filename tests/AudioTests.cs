@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 4 and 5: the sound setting and the named clips.</summary>
+/// <summary>The sound setting and the named clips.</summary>
 public class AudioTests : GameTest
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 22 and 23: the card, chip and particle effects, each on an object of its own.</summary>
+/// <summary>The card, chip and particle effects, each on an object of its own.</summary>
 public class EffectsTests : GameTest
 {
 	static T Make<T>() where T : Component

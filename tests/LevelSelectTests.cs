@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 9: the level select.</summary>
+/// <summary>The level select.</summary>
 public class LevelSelectTests : GameTest
 {
 	static LevelMenuController Levels { get { return Find<LevelMenuController>("LevelMenu"); } }

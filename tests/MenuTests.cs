@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 1 to 3, 6 to 8, 10 and 11: the menu scene.</summary>
+/// <summary>The menu scene.</summary>
 public class MenuTests : GameTest
 {
 	static MenuController Menu { get { return Find<MenuController>("Menu"); } }

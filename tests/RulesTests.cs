@@ -5,7 +5,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Job 21: the hand rules, on a GameManager whose object is inactive, so Awake has not run.</summary>
+/// <summary>The hand rules, on a GameManager whose object is inactive, so Awake has not run.</summary>
 public class RulesTests
 {
 	readonly GameManager rules;

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 12 to 20: the betting table, played by taps, slides, buttons and keys.</summary>
+/// <summary>The betting table, played by taps, slides, buttons and keys.</summary>
 public class TableTests : GameTest
 {
 	static GameManager Game { get { return GameManager.instance; } }
